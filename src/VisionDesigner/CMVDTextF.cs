@@ -129,6 +129,7 @@ namespace VisionDesigner
             this.Content = result.Content;
             this.FontFaceName = result.FontFaceName;
             this.FontWidth = result.FontWidth;
+            this.Alignment = result.Alignment;
         }
 
         public CMvdTextF(CMvdTextF refText)
@@ -145,6 +146,7 @@ namespace VisionDesigner
             this.Content = refText.Content;
             this.FontFaceName = refText.FontFaceName;
             this.FontWidth = refText.FontWidth;
+            this.Alignment = refText.Alignment;
         }
         #region User Interface
         /// <summary>
