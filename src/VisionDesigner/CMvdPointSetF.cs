@@ -106,7 +106,7 @@ namespace VisionDesigner
 
         ~CMvdPointSetF()
         {
-            lPoints.Clear();
+            lPoints?.Clear();
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace VisionDesigner
         /// </summary>
         ~CMvdPolygonF()
         {
-            lVertices.Clear();
+            lVertices?.Clear();
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace VisionDesigner
         /// </summary>
         ~CMvdPolylineSegmentF()
         {
-            lVertices.Clear();
+            lVertices?.Clear();
         }
 
         /// <summary>
