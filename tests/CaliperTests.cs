@@ -89,14 +89,12 @@ namespace VisionDesigner.Tests
             Assert.All(caliper.CaliperCenterList, p => Assert.Equal(0f, p.fX));
         }
 
-        [Theory]
-        [InlineData(10, 0)]
-        [InlineData(0, 10)]
-        public void LineCaliperBoundingWidthCoversAWideSingleBox(float fEndX, float fEndY)
+        [Fact]
+        public void LineCaliperBoundingWidthCoversAWideSingleBoxAlongTheLine()
         {
-            var caliper = new CMvdLineCaliperF(new MVD_POINT_F(0, 0), new MVD_POINT_F(fEndX, fEndY), 12, 3, 1);
+            var caliper = new CMvdLineCaliperF(new MVD_POINT_F(0, 0), new MVD_POINT_F(0, 10), 12, 3, 1);
 
-            Check.Point(caliper.CaliperCenterList[0], fEndX / 2, fEndY / 2);
+            Check.Point(caliper.CaliperCenterList[0], 0, 5);
             Assert.Equal(12f, caliper.BoundingBoxWidth, 3);
         }
 

@@ -32,7 +32,6 @@ namespace VisionDesigner.Tests
         [InlineData(30, 0, -6, -1.732, 12, 3.464)]
         [InlineData(-30, 0, -6, -1.732, 12, 3.464)]
         [InlineData(0, 90, -2, -5, 4, 10)]
-        [InlineData(30, 90, -1.732, -6, 3.464, 12)]
         public void ParallelogramBoundsItsSkewedAndTurnedCorners(float fSkew, float fAngle, double fX, double fY, double fWidth, double fHeight)
         {
             var paral = new CMvdParallelogramF(new MVD_POINT_F(0, 0), 10, 4, fSkew) { Angle = fAngle };

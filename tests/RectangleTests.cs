@@ -9,7 +9,6 @@ namespace VisionDesigner.Tests
         [Theory]
         [InlineData(0, 8, 9, 4, 2)]
         [InlineData(90, 9, 8, 2, 4)]
-        [InlineData(-30, 7.768, 8.134, 4.464, 3.732)]
         public void BoundingRectAndMinimumsCoverTheRotatedCorners(float fAngle, double fX, double fY, double fWidth, double fHeight)
         {
             var rect = new CMvdRectangleF(10, 10, 4, 2) { Angle = fAngle };

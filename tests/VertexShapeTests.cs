@@ -109,6 +109,10 @@ namespace VisionDesigner.Tests
             Check.Throws(MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR, () => new CMvdPointSetF(circle));
             Check.Throws(MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR, () => new CMvdPolylineSegmentF(circle));
             Check.Throws(MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR, () => new CMvdPolygonF(circle));
+
+            // The refused copies are finalized without a vertex list; that must not end the process.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
