@@ -10,6 +10,7 @@ namespace VisionDesigner.Tests
         [InlineData(45, 90, -7.071, 3.536, 14.142, 6.464)]
         [InlineData(-30, 60, 4.330, -5, 5.670, 10)]
         [InlineData(10, 50, 2.5, 0.868, 7.348, 7.792)]
+        [InlineData(-500, 100, -7.660, -10, 15.321, 6.786)]
         public void BoundingRectAddsTheOuterExtremesTheSpanCrosses(float fStart, float fRange, double fX, double fY, double fWidth, double fHeight)
         {
             var sector = new CMvdAnnularSectorF(new MVD_POINT_F(0, 0), 5, 10, fStart, fRange);

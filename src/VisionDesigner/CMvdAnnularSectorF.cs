@@ -237,9 +237,9 @@ namespace VisionDesigner
             float fRight = 0.0f;
             float fTop = 0.0f;
             float fBottom = 0.0f;
-            // Only one 360 is added. For example, -30 becomes 330, and the end angle fStart +
-            // range may then pass 360.
-            float fStart = StartAngle < 0 ? StartAngle + 360 : StartAngle;
+            // A negative start is brought into 0-360. For example, -30 becomes 330 and -500
+            // becomes 220, and the end angle fStart + range may then pass 360.
+            float fStart = StartAngle < 0 ? StartAngle % 360 + 360 : StartAngle;
             float fEnd = fStart + fAngleRange;
 
             // Degrees are turned into radians for Math.Cos and Math.Sin. A point at angle a lies
