@@ -231,13 +231,13 @@ namespace VisionDesigner
             //大小为公共头+type+顶点个数+坐标 的数据块
             int theSize = Marshal.SizeOf(typeof(HeadCommon)) + Marshal.SizeOf(typeof(int)) + nPoints * Marshal.SizeOf(typeof(PointFCommon));
             byte[] byteDatas = new byte[theSize];
-            // The first 16 bytes hold four ints: two zeros, the type value 9 and the vertex count.
+            // The first 16 bytes hold four ints: version, source, polygon type and vertex count.
             // Buffer.BlockCopy copies their in-memory bytes, so they are in the machine's native
             // byte order.
             int[] commArr = new int[4];
-            commArr[0] = 0;
-            commArr[1] = 0;
-            commArr[2] = 9;//type
+            commArr[0] = (int)COMM_DATA_VERSION_INFO.COMM_DATA_VERSION_440;
+            commArr[1] = (int)COMM_DATA_SOURCE_INFO.COMM_DATA_SOURCE_MVDSDK;
+            commArr[2] = (int)COMM_BASE_DATA_TYPE.COMM_GRAP_TYPE_POLYGON;
             commArr[3] = nPoints;
             Buffer.BlockCopy(commArr, 0, byteDatas, 0, 4 * Marshal.SizeOf(typeof(int)));
 
