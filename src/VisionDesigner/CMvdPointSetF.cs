@@ -180,7 +180,7 @@ namespace VisionDesigner
         /// 克隆当前实例的副本
         /// </summary>
         /// <returns>新的CMvdPointSetF对象实例</returns>
-        public new CMvdPointSetF Clone()
+        public CMvdPointSetF Clone()
         {
             // Goes through the copy constructor, so cloning an empty set throws
             // MVD_ERR_GRAPHICS_INSUFFICIENT_PARAMETER.

@@ -186,7 +186,7 @@ namespace VisionDesigner
         /// 克隆当前实例的副本
         /// </summary>
         /// <returns>新的CMvdPolygonF对象实例</returns>
-        public new CMvdPolygonF Clone()
+        public CMvdPolygonF Clone()
         {
             // Routes through the copy constructor, so the clone has its own vertex list and needs
             // at least three vertices.

@@ -179,7 +179,7 @@ namespace VisionDesigner
         /// 克隆当前实例的副本
         /// </summary>
         /// <returns>新的CMvdPolylineSegmentF对象实例</returns>
-        public new CMvdPolylineSegmentF Clone()
+        public CMvdPolylineSegmentF Clone()
         {
             // Uses the copy constructor, so a polyline with fewer than two vertices cannot be
             // cloned.
