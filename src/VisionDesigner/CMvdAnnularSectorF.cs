@@ -244,16 +244,16 @@ namespace VisionDesigner
 
             // Degrees are turned into radians for Math.Cos and Math.Sin. A point at angle a lies
             // at center + r·(cos a, sin a), so 90 degrees points toward +Y.
-            double dStada = (double)fStart / 180 * Math.PI;
-            double dEnda = (double)fEnd / 180 * Math.PI;
+            double dStartRadian = (double)fStart / 180 * Math.PI;
+            double dEndRadian = (double)fEnd / 180 * Math.PI;
 
             List<MVD_POINT_F> lstPoints = new List<MVD_POINT_F>();
             // The four corners: inner and outer radius at the start angle, then at the end angle.
             // With inner radius 0, both inner points fall on the center.
-            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fInnerRadius * Convert.ToSingle(Math.Cos(dStada))), stCenter.fY + (fInnerRadius * Convert.ToSingle(Math.Sin(dStada)))));
-            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fOuterRadius * Convert.ToSingle(Math.Cos(dStada))), stCenter.fY + (fOuterRadius * Convert.ToSingle(Math.Sin(dStada)))));
-            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fInnerRadius * Convert.ToSingle(Math.Cos(dEnda))), stCenter.fY + (fInnerRadius * Convert.ToSingle(Math.Sin(dEnda)))));
-            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fOuterRadius * Convert.ToSingle(Math.Cos(dEnda))), stCenter.fY + (fOuterRadius * Convert.ToSingle(Math.Sin(dEnda)))));
+            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fInnerRadius * Convert.ToSingle(Math.Cos(dStartRadian))), stCenter.fY + (fInnerRadius * Convert.ToSingle(Math.Sin(dStartRadian)))));
+            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fOuterRadius * Convert.ToSingle(Math.Cos(dStartRadian))), stCenter.fY + (fOuterRadius * Convert.ToSingle(Math.Sin(dStartRadian)))));
+            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fInnerRadius * Convert.ToSingle(Math.Cos(dEndRadian))), stCenter.fY + (fInnerRadius * Convert.ToSingle(Math.Sin(dEndRadian)))));
+            lstPoints.Add(new MVD_POINT_F(stCenter.fX + (fOuterRadius * Convert.ToSingle(Math.Cos(dEndRadian))), stCenter.fY + (fOuterRadius * Convert.ToSingle(Math.Sin(dEndRadian)))));
 
             // Min and max start at the first corner and widen over the other three. fTop takes the
             // smallest Y and fBottom the largest.
@@ -285,22 +285,22 @@ namespace VisionDesigner
             {
                 // Outer-circle extremes indexed by multiple of 90: 0 is +X (0°), 1 is +Y (90°), 2
                 // is -X (180°) and 3 is -Y (270°).
-                List<MVD_POINT_F> lstJiPoints = new List<MVD_POINT_F>();
-                lstJiPoints.Add(new MVD_POINT_F(stCenter.fX + fOuterRadius, stCenter.fY));
-                lstJiPoints.Add(new MVD_POINT_F(stCenter.fX, stCenter.fY + fOuterRadius));
-                lstJiPoints.Add(new MVD_POINT_F(stCenter.fX - fOuterRadius, stCenter.fY));
-                lstJiPoints.Add(new MVD_POINT_F(stCenter.fX, stCenter.fY - fOuterRadius));
+                List<MVD_POINT_F> lstExtremePoints = new List<MVD_POINT_F>();
+                lstExtremePoints.Add(new MVD_POINT_F(stCenter.fX + fOuterRadius, stCenter.fY));
+                lstExtremePoints.Add(new MVD_POINT_F(stCenter.fX, stCenter.fY + fOuterRadius));
+                lstExtremePoints.Add(new MVD_POINT_F(stCenter.fX - fOuterRadius, stCenter.fY));
+                lstExtremePoints.Add(new MVD_POINT_F(stCenter.fX, stCenter.fY - fOuterRadius));
                 // Each crossed multiple adds its extreme, and i % 4 wraps spans past 360. For
                 // example, start 300 with range 120 gives fEnd 420 and nCounter = nMaxCounter = 4,
                 // so index 0 adds the +X point.
                 for (int i = nCounter; i <= nMaxCounter; ++i)
                 {
 
-                    int temp = i % 4;
-                    fLeft = Math.Min(fLeft, lstJiPoints[temp].fX);
-                    fRight = Math.Max(fRight, lstJiPoints[temp].fX);
-                    fTop = Math.Min(fTop, lstJiPoints[temp].fY);
-                    fBottom = Math.Max(fBottom, lstJiPoints[temp].fY);
+                    int nExtreme = i % 4;
+                    fLeft = Math.Min(fLeft, lstExtremePoints[nExtreme].fX);
+                    fRight = Math.Max(fRight, lstExtremePoints[nExtreme].fX);
+                    fTop = Math.Min(fTop, lstExtremePoints[nExtreme].fY);
+                    fBottom = Math.Max(fBottom, lstExtremePoints[nExtreme].fY);
 
                 }
             }

@@ -55,21 +55,21 @@ namespace MVD.Internal.Comm
             // -1 and dY 1 give 135.
             if (dX > 0)
             {
-                double j = Math.Atan2(dY, dX);
-                float d = (float)(j / MVD_PI * 180.0);
+                double dRadian = Math.Atan2(dY, dX);
+                float fDegree = (float)(dRadian / MVD_PI * 180.0);
                 if (dY > 0)
-                    return d;
+                    return fDegree;
                 if (dY < 0)
-                    return d + 360f;
+                    return fDegree + 360f;
             }
             else if (dX < 0)
             {
-                double j = Math.Atan2(dY, dX);
-                float d = (float)(j / MVD_PI * 180.0);
+                double dRadian = Math.Atan2(dY, dX);
+                float fDegree = (float)(dRadian / MVD_PI * 180.0);
                 if (dY > 0)
-                    return d;
+                    return fDegree;
                 if (dY < 0)
-                    return d + 360f;
+                    return fDegree + 360f;
             }
             return 0;
         }
@@ -110,12 +110,12 @@ namespace MVD.Internal.Comm
                 return Math.Abs(stMeasurePt.fY - stLineStartPt.fY);
             double ax = stMeasurePt.fX - stLineStartPt.fX;
             double ay = stMeasurePt.fY - stLineStartPt.fY;
-            double dotMultiply34 = ux * ax + uy * ay;
-            double lenSquare34 = ux * ux + uy * uy;
+            double dotMultiply = ux * ax + uy * ay;
+            double lenSquare = ux * ux + uy * uy;
             // val scales u to the point's projection onto the line, and subtracting val times u
             // leaves the perpendicular part. Example: line (0,0) to (4,4) with point (4,0) gives
             // val 0.5, remainder (2,-2) and distance about 2.83.
-            double val = dotMultiply34 / lenSquare34;
+            double val = dotMultiply / lenSquare;
             double px = ax - val * ux;
             double py = ay - val * uy;
             return Convert.ToSingle(Math.Sqrt(px * px + py * py));
