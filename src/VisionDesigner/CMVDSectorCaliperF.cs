@@ -1,7 +1,7 @@
 /*
  * Describes calipers spread along a circular arc, given by a center, a radius, a start angle and
  * an angle range in degrees, plus the number and size of the calipers. Whenever the center,
- * radius, start angle, range or count changes, UpdataCaliperInfo rebuilds two parallel lists, one
+ * radius, start angle, range or count changes, UpdateCaliperInfo rebuilds two parallel lists, one
  * center and one angle per caliper in the same order, so each list then holds CaliperCount
  * entries. Caliper width and height do not affect those lists. The setters and the full
  * constructor require a radius of at least half the caliper width, a start angle in [-180, 180], a
@@ -34,7 +34,7 @@ namespace VisionDesigner
             _enArrowDirection = MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_LEFT;
             _lCaliperCenters = new List<MVD_POINT_F>();
             _lCaliperAngles = new List<float>();
-            UpdataCaliperInfo();
+            UpdateCaliperInfo();
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace VisionDesigner
             _enArrowDirection = MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_LEFT;
             _lCaliperCenters = new List<MVD_POINT_F>();
             _lCaliperAngles = new List<float>();
-            UpdataCaliperInfo();
+            UpdateCaliperInfo();
 
         }
 
@@ -110,17 +110,17 @@ namespace VisionDesigner
             Interaction = refShape.Interaction;
             // An object that reports the sector-caliper type without being this class throws
             // InvalidCastException here.
-            CMvdSectorCaliperF SectorCaliperF = (CMvdSectorCaliperF)refShape;
-            _stCenter = SectorCaliperF._stCenter;
-            _fStartAngle = SectorCaliperF._fStartAngle;
-            _fAngleRange = SectorCaliperF._fAngleRange;
-            _nCaliperCount = SectorCaliperF._nCaliperCount;
-            _fCaliperWidth = SectorCaliperF._fCaliperWidth;
-            _fCaliperHeight = SectorCaliperF._fCaliperHeight;
-            _fRadius = SectorCaliperF._fRadius;
-            _enArrowDirection = SectorCaliperF._enArrowDirection;
-            _lCaliperCenters = new List<MVD_POINT_F>(SectorCaliperF._lCaliperCenters);
-            _lCaliperAngles = new List<float>(SectorCaliperF._lCaliperAngles);
+            CMvdSectorCaliperF refSectorCaliper = (CMvdSectorCaliperF)refShape;
+            _stCenter = refSectorCaliper._stCenter;
+            _fStartAngle = refSectorCaliper._fStartAngle;
+            _fAngleRange = refSectorCaliper._fAngleRange;
+            _nCaliperCount = refSectorCaliper._nCaliperCount;
+            _fCaliperWidth = refSectorCaliper._fCaliperWidth;
+            _fCaliperHeight = refSectorCaliper._fCaliperHeight;
+            _fRadius = refSectorCaliper._fRadius;
+            _enArrowDirection = refSectorCaliper._enArrowDirection;
+            _lCaliperCenters = new List<MVD_POINT_F>(refSectorCaliper._lCaliperCenters);
+            _lCaliperAngles = new List<float>(refSectorCaliper._lCaliperAngles);
         }
         #endregion
         #region User Interface
@@ -135,7 +135,7 @@ namespace VisionDesigner
             set
             {
                 this._stCenter = value;
-                UpdataCaliperInfo();
+                UpdateCaliperInfo();
             }
 
         }
@@ -154,7 +154,7 @@ namespace VisionDesigner
                         "Radius of SectorCaliper needs to be bigger than CaliperWidth/2]");
                 }
                 this._fRadius = value;
-                UpdataCaliperInfo();
+                UpdateCaliperInfo();
             }
         }
 
@@ -169,7 +169,7 @@ namespace VisionDesigner
                         "Angle Range of SectorCaliper needs to be [-180,180]");
                 }
                 this._fStartAngle = value;
-                UpdataCaliperInfo();
+                UpdateCaliperInfo();
             }
         }
 
@@ -184,7 +184,7 @@ namespace VisionDesigner
                         "Angle Range of SectorCaliper needs to be [0,360]");
                 }
                 this._fAngleRange = value;
-                UpdataCaliperInfo();
+                UpdateCaliperInfo();
             }
         }
 
@@ -199,12 +199,12 @@ namespace VisionDesigner
                         "Count of SectorCaliper needs to be 1-"+ _nCaliperMaxCount.ToString());
                 }
                 this._nCaliperCount = value;
-                UpdataCaliperInfo();
+                UpdateCaliperInfo();
             }
         }
 
         /// <summary>
-        /// Does not call UpdataCaliperInfo, because the width affects only the bounding rectangle
+        /// Does not call UpdateCaliperInfo, because the width affects only the bounding rectangle
         /// and the radius check, not the caliper centers or angles.
         /// </summary>
         public float CaliperWidth
@@ -297,7 +297,7 @@ namespace VisionDesigner
         /// each; each center comes from rotating the point one radius to the right of the center,
         /// about the center, by that caliper's angle.
         /// </summary>
-        private void UpdataCaliperInfo()
+        private void UpdateCaliperInfo()
         {
             // This guard keeps fStep from dividing by zero, which with floats would give infinity
             // or NaN instead of throwing.

@@ -121,15 +121,15 @@ namespace VisionDesigner
             this.BorderColor = refShape.BorderColor;
             this.FillColor = refShape.FillColor;
             this.Interaction = refShape.Interaction;
-            CMvdTextF result = (CMvdTextF)refShape;
+            CMvdTextF refText = (CMvdTextF)refShape;
             // Builds a new MVDTextPosition so that moving the copy's anchor leaves the source's
             // anchor where it is.
-            this.Position = new MVDTextPosition(result.Position.X, result.Position.Y, result.Position.Type);
-            this.Angle = result.Angle;
-            this.Content = result.Content;
-            this.FontFaceName = result.FontFaceName;
-            this.FontWidth = result.FontWidth;
-            this.Alignment = result.Alignment;
+            this.Position = new MVDTextPosition(refText.Position.X, refText.Position.Y, refText.Position.Type);
+            this.Angle = refText.Angle;
+            this.Content = refText.Content;
+            this.FontFaceName = refText.FontFaceName;
+            this.FontWidth = refText.FontWidth;
+            this.Alignment = refText.Alignment;
         }
 
         public CMvdTextF(CMvdTextF refText)

@@ -91,13 +91,13 @@ namespace VisionDesigner
             base.BorderColor = refShape.BorderColor;
             base.FillColor = refShape.FillColor;
             base.Interaction = refShape.Interaction;
-            CMvdCoordinateF refArrow = (CMvdCoordinateF)refShape;
-            this.CenterX = refArrow.CenterX;
-            this.CenterY = refArrow.CenterY;
-            this.LengthXAxis = refArrow.LengthXAxis;
-            this.LengthYAxis = refArrow.LengthYAxis;
-            this.Angle = refArrow.Angle;
-            this.ArrowLength = refArrow.ArrowLength;
+            CMvdCoordinateF refCoordinate = (CMvdCoordinateF)refShape;
+            this.CenterX = refCoordinate.CenterX;
+            this.CenterY = refCoordinate.CenterY;
+            this.LengthXAxis = refCoordinate.LengthXAxis;
+            this.LengthYAxis = refCoordinate.LengthYAxis;
+            this.Angle = refCoordinate.Angle;
+            this.ArrowLength = refCoordinate.ArrowLength;
         }
 
         /// <summary>
@@ -275,10 +275,10 @@ namespace VisionDesigner
         private MVD_POINT_F GetRotatePoint(MVD_POINT_F stSrcPoint)
         {
             MVD_POINT_F stDstPoint=new MVD_POINT_F(0f,0f);
-            // sinAngle holds the angle in radians.
-            float sinAngle = (this.m_fAngle / 180f) * Convert.ToSingle(System.Math.PI);
-            stDstPoint.fX = Convert.ToSingle(((stSrcPoint.fX - CenterX) * Math.Cos(sinAngle) - (stSrcPoint.fY - CenterY) * Math.Sin(sinAngle)) + CenterX);
-            stDstPoint.fY = Convert.ToSingle(((stSrcPoint.fX - CenterX) * Math.Sin(sinAngle) + (stSrcPoint.fY - CenterY) * Math.Cos(sinAngle)) + CenterY);
+            // theta holds the angle in radians.
+            float theta = (this.m_fAngle / 180f) * Convert.ToSingle(System.Math.PI);
+            stDstPoint.fX = Convert.ToSingle(((stSrcPoint.fX - CenterX) * Math.Cos(theta) - (stSrcPoint.fY - CenterY) * Math.Sin(theta)) + CenterX);
+            stDstPoint.fY = Convert.ToSingle(((stSrcPoint.fX - CenterX) * Math.Sin(theta) + (stSrcPoint.fY - CenterY) * Math.Cos(theta)) + CenterY);
 
             return stDstPoint;
         }

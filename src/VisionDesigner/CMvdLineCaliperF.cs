@@ -1,7 +1,7 @@
 /*
  * Models a straight caliper: a segment between a start and an end point, with a number of equal
  * sampling boxes whose centers are spread evenly between the two points. Each change to the start
- * point, end point or count goes through UpdataCaliperCenters, which rebuilds the center list.
+ * point, end point or count goes through UpdateCaliperCenters, which rebuilds the center list.
  * That method also reads Angle, whose getter stores the current line angle in _fAngle.
  * BoundingBoxWidth relies on that stored angle and on the list holding one entry per caliper. Box
  * width and height only size the boxes and never move the centers.
@@ -30,7 +30,7 @@ namespace VisionDesigner
         private float _fCaliperWidth;             //采样框宽度（沿着起点和终点连线方向）
         private float _fCaliperHeight;            //采样框高度（垂直于起点和终点连线方向）
         /// <summary>
-        /// Cleared and refilled by UpdataCaliperCenters, which adds one entry per caliper.
+        /// Cleared and refilled by UpdateCaliperCenters, which adds one entry per caliper.
         /// </summary>
         private List<MVD_POINT_F> _lCaliperCenters;      //采样框中心点集合
         private MVD_ARROW_DIRECTION _enArrowDirection;    //线箭头方向
@@ -91,10 +91,10 @@ namespace VisionDesigner
             _enArrowDirection = MVD_ARROW_DIRECTION.MVD_ARROW_DIRECTION_NONE;
             /* Shape类型 */
             this.ShapeType = MVD_SHAPE_TYPE.MVD_SHAPE_CALIPER;
-            // The list must exist before UpdataCaliperCenters clears and fills it, so it is
+            // The list must exist before UpdateCaliperCenters clears and fills it, so it is
             // created first.
             _lCaliperCenters = new List<MVD_POINT_F>();
-            UpdataCaliperCenters();
+            UpdateCaliperCenters();
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace VisionDesigner
                 _startPoint = value;
                 // Every point change rebuilds all centers, so moving a point on a 1000-box caliper
                 // means 1000 list insertions.
-                UpdataCaliperCenters();
+                UpdateCaliperCenters();
             }
         }
 
@@ -161,7 +161,7 @@ namespace VisionDesigner
             set
             {
                 _endPoint = value;
-                UpdataCaliperCenters();
+                UpdateCaliperCenters();
             }
         }
 
@@ -171,7 +171,7 @@ namespace VisionDesigner
         public float Angle
         {
             // Each read recomputes the angle from the two points and stores it in _fAngle.
-            // UpdataCaliperCenters reads this property for that side effect, and BoundingBoxWidth
+            // UpdateCaliperCenters reads this property for that side effect, and BoundingBoxWidth
             // then uses the stored value.
             get
             {
@@ -205,7 +205,7 @@ namespace VisionDesigner
                 _nCaliperCount = value;
                 // The count is validated before the rebuild, so an invalid value leaves both the
                 // count and the centers unchanged.
-                UpdataCaliperCenters();
+                UpdateCaliperCenters();
             }
         }
 
@@ -385,7 +385,7 @@ namespace VisionDesigner
         /// <summary>
         /// 根据起点和终点，计算采样框中心，并保存至CaliperLine
         /// </summary>
-        void UpdataCaliperCenters()
+        void UpdateCaliperCenters()
         {
             // Keeps a zero or negative count away from the spacing division below.
             if (_nCaliperCount <= 0)
@@ -405,13 +405,13 @@ namespace VisionDesigner
             float fYDelt = fYLength / (_nCaliperCount + 1);
             // Reading Angle refreshes _fAngle, which BoundingBoxWidth uses for rotation.
             float fAngle = Angle;
-            MVD_POINT_F lineInfo = new MVD_POINT_F();
+            MVD_POINT_F stCaliperCenter = new MVD_POINT_F();
             for (int i = 1; i < _nCaliperCount + 1; ++i)
             {
-                lineInfo.fX = _startPoint.fX + fXDelt * i;
+                stCaliperCenter.fX = _startPoint.fX + fXDelt * i;
                 // Equal start and end points put every center on the start point.
-                lineInfo.fY = _startPoint.fY + fYDelt * i;
-                _lCaliperCenters.Add(lineInfo);
+                stCaliperCenter.fY = _startPoint.fY + fYDelt * i;
+                _lCaliperCenters.Add(stCaliperCenter);
             }
         }
     }

@@ -67,8 +67,8 @@ namespace VisionDesigner
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR);
             }
-            CMvdPointSetF pts = (CMvdPointSetF)refShape;
-            if (pts.lPoints.Count < 1)
+            CMvdPointSetF refPtSet = (CMvdPointSetF)refShape;
+            if (refPtSet.lPoints.Count < 1)
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_INSUFFICIENT_PARAMETER);
             }
@@ -77,11 +77,11 @@ namespace VisionDesigner
             BorderWidth = refShape.BorderWidth;
             BorderStyle = refShape.BorderStyle;
             BorderColor = refShape.BorderColor;
-            Interaction = pts.Interaction;
+            Interaction = refPtSet.Interaction;
 
             // new List copies the point entries into a separate list, so later adds or removals on
             // either set do not affect the other.
-            lPoints = new List<MVD_POINT_F>(pts.lPoints);
+            lPoints = new List<MVD_POINT_F>(refPtSet.lPoints);
         }
 
         /// <summary>

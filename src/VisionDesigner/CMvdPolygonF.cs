@@ -67,10 +67,10 @@ namespace VisionDesigner
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR);
             }
-            CMvdPolygonF pts = (CMvdPolygonF)refShape;
+            CMvdPolygonF refPolygon = (CMvdPolygonF)refShape;
             // Fewer than three vertices is rejected here, the same minimum that GetBoundingRect
             // enforces.
-            if (pts.lVertices.Count < 3 )
+            if (refPolygon.lVertices.Count < 3 )
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_INSUFFICIENT_PARAMETER);
             }
@@ -84,7 +84,7 @@ namespace VisionDesigner
 
             // Copies the vertex entries into a new list so the copy and the source can be edited
             // independently.
-            lVertices = new List<MVD_POINT_F>(pts.lVertices);
+            lVertices = new List<MVD_POINT_F>(refPolygon.lVertices);
         }
 
         /// <summary>

@@ -60,10 +60,10 @@ namespace VisionDesigner
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_SHAPETYPE_ERROR);
             }
-            CMvdPolylineSegmentF pts = (CMvdPolylineSegmentF)refShape;
+            CMvdPolylineSegmentF refPolyline = (CMvdPolylineSegmentF)refShape;
             // Two vertices is the minimum, one fewer than the polygon requires, and it matches the
             // check in GetBoundingRect.
-            if (pts.lVertices.Count < 2)
+            if (refPolyline.lVertices.Count < 2)
             {
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_GRAPHICS, MVD_ERROR_CODE.MVD_ERR_GRAPHICS_INSUFFICIENT_PARAMETER);
             }
@@ -76,7 +76,7 @@ namespace VisionDesigner
             Interaction = refShape.Interaction;
 
             // new List copies the entries, so edits to the copy leave the source unchanged.
-            lVertices = new List<MVD_POINT_F>(pts.lVertices);
+            lVertices = new List<MVD_POINT_F>(refPolyline.lVertices);
         }
 
         /// <summary>

@@ -76,13 +76,13 @@ namespace VisionDesigner
             this.BorderColor = refShape.BorderColor;
             this.FillColor = refShape.FillColor;
             this.Interaction = refShape.Interaction;
-            CMvdRectangleF result = (CMvdRectangleF)refShape;
-            this.CenterX = result.CenterX;
-            this.CenterY = result.CenterY;
-            this.Width = result.Width;
-            this.Height = result.Height;
-            this.Angle = result.Angle;
-            this.m_enArrowDirection = result.m_enArrowDirection;
+            CMvdRectangleF refRect = (CMvdRectangleF)refShape;
+            this.CenterX = refRect.CenterX;
+            this.CenterY = refRect.CenterY;
+            this.Width = refRect.Width;
+            this.Height = refRect.Height;
+            this.Angle = refRect.Angle;
+            this.m_enArrowDirection = refRect.m_enArrowDirection;
         }
 
         /// <summary>
@@ -129,10 +129,10 @@ namespace VisionDesigner
         /// </summary>
         public override MVD_RECT_F GetBoundingRect()
         {
-            float fMinWidth = 0f;
-            float fMaxWidth = 0f;
-            float fMinHeight = 0f;
-            float fMaxHeight = 0f;
+            float fMinX = 0f;
+            float fMaxX = 0f;
+            float fMinY = 0f;
+            float fMaxY = 0f;
 
             List<MVD_POINT_F> lstBoundPoints = new List<MVD_POINT_F>();
             
@@ -155,37 +155,37 @@ namespace VisionDesigner
                 // The minimum and maximum start from the first rotated corner rather than from
                 // zero, so the box stays correct when every coordinate is negative or every one is
                 // positive.
-                fMinWidth = fMaxWidth = lstBoundPoints[0].fX;
-                fMinHeight = fMaxHeight = lstBoundPoints[0].fY;
+                fMinX = fMaxX = lstBoundPoints[0].fX;
+                fMinY = fMaxY = lstBoundPoints[0].fY;
                 for (int i = 1; i < 4; i++)
                 {
                     lstBoundPoints[i] = CMvdMathTool.GetRotatePoint(lstBoundPoints[i], stRotateCenter, m_fAngle);
 
-                    fMinWidth = Math.Min(fMinWidth, lstBoundPoints[i].fX);
-                    fMaxWidth = Math.Max(fMaxWidth, lstBoundPoints[i].fX);
-                    fMinHeight = Math.Min(fMinHeight, lstBoundPoints[i].fY);
-                    fMaxHeight = Math.Max(fMaxHeight, lstBoundPoints[i].fY);
+                    fMinX = Math.Min(fMinX, lstBoundPoints[i].fX);
+                    fMaxX = Math.Max(fMaxX, lstBoundPoints[i].fX);
+                    fMinY = Math.Min(fMinY, lstBoundPoints[i].fY);
+                    fMaxY = Math.Max(fMaxY, lstBoundPoints[i].fY);
                 }
             }
             else
             {
-                fMinWidth = fMaxWidth = lstBoundPoints[0].fX;
-                fMinHeight = fMaxHeight = lstBoundPoints[0].fY;
+                fMinX = fMaxX = lstBoundPoints[0].fX;
+                fMinY = fMaxY = lstBoundPoints[0].fY;
                 for (int i = 1; i < 4; i++)
                 {
-                    fMinWidth = Math.Min(fMinWidth, lstBoundPoints[i].fX);
-                    fMaxWidth = Math.Max(fMaxWidth, lstBoundPoints[i].fX);
-                    fMinHeight = Math.Min(fMinHeight, lstBoundPoints[i].fY);
-                    fMaxHeight = Math.Max(fMaxHeight, lstBoundPoints[i].fY);
+                    fMinX = Math.Min(fMinX, lstBoundPoints[i].fX);
+                    fMaxX = Math.Max(fMaxX, lstBoundPoints[i].fX);
+                    fMinY = Math.Min(fMinY, lstBoundPoints[i].fY);
+                    fMaxY = Math.Max(fMaxY, lstBoundPoints[i].fY);
                 }
             }
             MVD_RECT_F rectTmp;
-            rectTmp.fX = fMinWidth;
-            rectTmp.fY = fMinHeight;
+            rectTmp.fX = fMinX;
+            rectTmp.fY = fMinY;
             // Width and height are differences of the extremes, so they are never negative, and a
             // zero-sized rectangle yields a zero-sized box at its center.
-            rectTmp.fWidth = fMaxWidth - fMinWidth;
-            rectTmp.fHeight = fMaxHeight - fMinHeight;
+            rectTmp.fWidth = fMaxX - fMinX;
+            rectTmp.fHeight = fMaxY - fMinY;
             return rectTmp;
         }   //Get BoundingRect End
 
@@ -273,15 +273,15 @@ namespace VisionDesigner
             {
                 // This is the angle, in radians, of the diagonal from the center to the corner at
                 // (+width/2, +height/2).
-                float fTan = (float)Math.Atan2(m_fHeight, m_fWidth);
-                float fBoxHalfDiagonal = (float)Math.Sqrt(m_fWidth * m_fWidth + m_fHeight * m_fHeight);
+                float fDiagonalAngle = (float)Math.Atan2(m_fHeight, m_fWidth);
+                float fBoxDiagonal = (float)Math.Sqrt(m_fWidth * m_fWidth + m_fHeight * m_fHeight);
                 // Adding 360 degrees to a negative angle leaves cos and sin unchanged, so this
                 // step does not change the result.
                 float fAngle = Angle < 0 ? Angle + 360 : Angle;
 
                 // The full diagonal length is halved here, which gives the distance from the
                 // center to each corner.
-                float fLeftX = (float)(fBoxHalfDiagonal * 0.5 * Math.Cos(fTan + fAngle / 180f * Math.PI));
+                float fLeftX = (float)(fBoxDiagonal * 0.5 * Math.Cos(fDiagonalAngle + fAngle / 180f * Math.PI));
 
                 return CenterX - fLeftX;
             }
@@ -295,11 +295,11 @@ namespace VisionDesigner
         {
             get
             {
-                float fTan = (float)Math.Atan2(m_fHeight, m_fWidth);
-                float fBoxHalfDiagonal = (float)Math.Sqrt(m_fWidth * m_fWidth + m_fHeight * m_fHeight);
+                float fDiagonalAngle = (float)Math.Atan2(m_fHeight, m_fWidth);
+                float fBoxDiagonal = (float)Math.Sqrt(m_fWidth * m_fWidth + m_fHeight * m_fHeight);
 
                 float fAngle = Angle < 0 ? Angle + 360 : Angle;
-                float fLeftY = (float)(fBoxHalfDiagonal * 0.5 * Math.Sin(fTan + fAngle / 180f * Math.PI));
+                float fLeftY = (float)(fBoxDiagonal * 0.5 * Math.Sin(fDiagonalAngle + fAngle / 180f * Math.PI));
 
                 return CenterY - fLeftY;
             }
@@ -327,22 +327,22 @@ namespace VisionDesigner
                     // The first corner's rotated x seeds the minimum without being stored back
                     // into the array, because only that value is needed before the loop moves on
                     // to the other corners.
-                    float fMinimun = GetRotatePoint(pts[0]).fX;
+                    float fMinimum = GetRotatePoint(pts[0]).fX;
                     for (int i = 1; i < 4; i++)
                     {
                         pts[i] = GetRotatePoint(pts[i]);
-                        fMinimun = pts[i].fX < fMinimun ? pts[i].fX : fMinimun;
+                        fMinimum = pts[i].fX < fMinimum ? pts[i].fX : fMinimum;
                     }
-                    return fMinimun;
+                    return fMinimum;
                 }
                 else
                 {
-                    float fMinimun = pts[0].fX;
+                    float fMinimum = pts[0].fX;
                     for (int i = 1; i < 4; i++)
                     {
-                        fMinimun = pts[i].fX < fMinimun ? pts[i].fX : fMinimun; 
+                        fMinimum = pts[i].fX < fMinimum ? pts[i].fX : fMinimum; 
                     }
-                    return fMinimun; 
+                    return fMinimum; 
                 }
             }
         }
@@ -365,22 +365,22 @@ namespace VisionDesigner
                 pts[3].fY = CenterY + m_fHeight * 0.5f;
                 if (Math.Abs(m_fAngle) > Single.Epsilon)
                 {
-                    float fMinimun = GetRotatePoint(pts[0]).fY;
+                    float fMinimum = GetRotatePoint(pts[0]).fY;
                     for (int i = 1; i < 4; i++)
                     {
                         pts[i] = GetRotatePoint(pts[i]);
-                        fMinimun = pts[i].fY < fMinimun ? pts[i].fY : fMinimun;
+                        fMinimum = pts[i].fY < fMinimum ? pts[i].fY : fMinimum;
                     }
-                    return fMinimun;
+                    return fMinimum;
                 }
                 else
                 {
-                    float fMinimun = pts[0].fY;
+                    float fMinimum = pts[0].fY;
                     for (int i = 1; i < 4; i++)
                     {
-                        fMinimun = pts[i].fY < fMinimun ? pts[i].fY : fMinimun;
+                        fMinimum = pts[i].fY < fMinimum ? pts[i].fY : fMinimum;
                     }
-                    return fMinimun; 
+                    return fMinimum; 
                 }
             }
         }
