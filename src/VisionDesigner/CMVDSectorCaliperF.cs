@@ -255,8 +255,8 @@ namespace VisionDesigner
             get { return _enArrowDirection; }
             set
             {
-                if ((int)value < (int)MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_LEFT ||
-                    (int)value > (int)MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_BOTH)
+                if (value < MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_LEFT ||
+                    value > MVD_SECTORCALIPER_ARROW_DIRECTION.MVD_SECTORCALIPER_ARROW_DIRECTION_BOTH)
                 {
                     throw new MvdException(MVD_MODULE_TYPE.MVD_MT_SHAPE, MVD_ERROR_CODE.MVD_ERR_INVALID_PARAM);
                 }

@@ -214,8 +214,8 @@ namespace VisionDesigner
             get { return m_Alignment; }
             set
             {
-                if ((int)value < (int)MVD_TEXT_ALIGNMENT.MVD_TEXT_ALIGNMENT_LEFT ||
-                     (int)value > (int)MVD_TEXT_ALIGNMENT.MVD_TEXT_ALIGNMENT_RIGHT
+                if (value < MVD_TEXT_ALIGNMENT.MVD_TEXT_ALIGNMENT_LEFT ||
+                     value > MVD_TEXT_ALIGNMENT.MVD_TEXT_ALIGNMENT_RIGHT
                     )
                 {
                     throw new MvdException(MVD_MODULE_TYPE.MVD_MT_SHAPE, MVD_ERROR_CODE.MVD_ERR_INVALID_PARAM);

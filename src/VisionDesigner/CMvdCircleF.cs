@@ -171,8 +171,7 @@ namespace VisionDesigner
                 throw new MvdException(MVD_MODULE_TYPE.MODULE_DISPLAY, MVD_ERROR_CODE.MVD_ERR_NULL_POINTER, "Input shape can not be null.");
             }
 
-            MVD_SHAPE_TYPE type = stShape.ShapeType;
-            switch (type)
+            switch (stShape.ShapeType)
             {
                 // CalcDistP2L gets this circle's center and the segment's two end points; the
                 // radius is not subtracted.

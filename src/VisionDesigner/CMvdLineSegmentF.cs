@@ -243,10 +243,9 @@ namespace VisionDesigner
                                        MVD_ERROR_CODE.MVD_ERROR_SHAPE_PARAM_ERROR,
                                        "Input shape can not be null.");
             }
-            MVD_SHAPE_TYPE enShapeType = stShape.ShapeType;
             CMvdLineSegmentF stLine;
             CMvdCircleF stCircle;
-            switch (enShapeType)
+            switch (stShape.ShapeType)
             {
                 case MVD_SHAPE_TYPE.MVD_SHAPE_LINE:
                     // If an object tagged as a line is not this class, as yields null, and the

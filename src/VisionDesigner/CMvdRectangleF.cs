@@ -252,8 +252,8 @@ namespace VisionDesigner
                 // The check compares the underlying integers, so it assumes the valid members run
                 // consecutively from RIGHT to BOTH; any integer cast to the enum inside that span
                 // passes.
-                if ((int)value < (int)MVD_ARROW_DIRECTION.MVD_ARROW_DIRECTION_RIGHT ||
-                    (int)value > (int)MVD_ARROW_DIRECTION.MVD_ARROW_DIRECTION_BOTH)
+                if (value < MVD_ARROW_DIRECTION.MVD_ARROW_DIRECTION_RIGHT ||
+                    value > MVD_ARROW_DIRECTION.MVD_ARROW_DIRECTION_BOTH)
                 {
                     throw new MvdException(MVD_MODULE_TYPE.MVD_MT_SHAPE, MVD_ERROR_CODE.MVD_ERR_INVALID_PARAM);
                 }
@@ -398,7 +398,7 @@ namespace VisionDesigner
         private MVD_POINT_F GetRotatePoint(MVD_POINT_F stSrcPoint)
         {
             MVD_POINT_F stDstPoint; 
-            float pi = Convert.ToSingle(3.141592654);
+            float pi = Convert.ToSingle(Math.PI);
             float theta= m_fAngle/180.0f*pi;
 
             stDstPoint.fX = Convert.ToSingle((stSrcPoint.fX - CenterX) * Math.Cos(theta) -

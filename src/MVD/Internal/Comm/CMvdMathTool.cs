@@ -151,7 +151,7 @@ namespace MVD.Internal.Comm
         public static MVD_POINT_F GetRotatePoint(MVD_POINT_F stSrcPoint, MVD_POINT_F stCenterPoint, float fAngle)
         {
             MVD_POINT_F stRetPt = new MVD_POINT_F();
-            double theta = System.Convert.ToDouble(fAngle) / 180.0 * MVD_PI;
+            double theta = fAngle / 180.0 * MVD_PI;
             // Standard plane rotation, in which a positive angle turns the +x direction toward +y.
             // Example: (1,0) rotated about (0,0) by 90 gives about (0,1).
             stRetPt.fX = (stSrcPoint.fX - stCenterPoint.fX) * Convert.ToSingle(Math.Cos(theta)) - (stSrcPoint.fY - stCenterPoint.fY) * Convert.ToSingle(Math.Sin(theta)) + stCenterPoint.fX;
