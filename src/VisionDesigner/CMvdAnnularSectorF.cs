@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using MVD.VMSDK.Comm;
+using MVD.Internal.Comm;
 
 namespace VisionDesigner
 {
@@ -272,7 +273,7 @@ namespace VisionDesigner
             // nCounter becomes the first multiple of 90 at or after fStart. The integer division
             // rounds down, and this step rounds up when more than 0.0001 remains. For example, 30
             // gives 0 and then 1, while 90 stays at 1.
-            if ((fStart % 90) > 0.0001f)
+            if ((fStart % 90) > CMvdMathTool.MVD_FLOAT_EPS)
             {
                 nCounter++;
             }

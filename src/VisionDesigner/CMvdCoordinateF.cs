@@ -147,7 +147,7 @@ namespace VisionDesigner
             list.Add(new MVD_POINT_F(this.CenterX, this.CenterY - this.m_fLengthYAxis));
             list.Add(new MVD_POINT_F(this.CenterX + this.m_LengthXAxis, this.CenterY - this.m_fLengthYAxis));
             // Angles within 0.0001 degrees of zero skip rotation and use the points as they are.
-            if (Math.Abs(this.m_fAngle) > 0.0001f)
+            if (Math.Abs(this.m_fAngle) > CMvdMathTool.MVD_FLOAT_EPS)
             {
                 MVD_POINT_F stCenterPoint = new MVD_POINT_F( this.CenterX, this.CenterY);
                 // Each point turns about the origin through CMvdMathTool.GetRotatePoint by

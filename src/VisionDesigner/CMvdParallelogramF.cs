@@ -265,7 +265,7 @@ namespace VisionDesigner
 
             // Angles whose magnitude is 0.0001 or less skip the GetRotatePoint calls and use the
             // vertices as built; the two branches differ only in that step.
-            if (Math.Abs(m_fAngle) > 0.0001f)
+            if (Math.Abs(m_fAngle) > CMvdMathTool.MVD_FLOAT_EPS)
             {
                 // Each vertex is replaced by GetRotatePoint's result for Center and Angle before
                 // the extremes are taken, so the box is taken over the transformed points.

@@ -147,7 +147,7 @@ namespace VisionDesigner
 
             // Angles within 0.0001 of zero skip rotation and use the unrotated corners; MinimumX
             // and MinimumY use Single.Epsilon as their threshold instead.
-            if (Math.Abs(m_fAngle) > 0.0001f)
+            if (Math.Abs(m_fAngle) > CMvdMathTool.MVD_FLOAT_EPS)
             {
                 MVD_POINT_F stRotateCenter = new MVD_POINT_F(this.CenterX, this.CenterY);
 

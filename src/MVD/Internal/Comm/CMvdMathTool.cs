@@ -13,7 +13,8 @@ namespace MVD.Internal.Comm
     internal class CMvdMathTool
     {
         /// <summary>
-        /// Tolerance below which CalcDistP2L treats a line's x or y extent as zero.
+        /// Tolerance below which a float counts as zero: a line's x or y extent in CalcDistP2L, and
+        /// a rotation angle or a remainder in the shapes' bounding rectangles.
         /// </summary>
         public const float MVD_FLOAT_EPS = 0.0001f;
         /// <summary>
